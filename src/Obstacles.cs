@@ -13,8 +13,8 @@ public class Obstacles : MonoBehaviour
     {
       // Requires an object named "Player" with PlayerMovements.
       playermovementsscript = GameObject.Find("Player").GetComponent<PlayerMovements>();
-       // The method is looked up by name; renaming MoveObstaticle breaks spawning.
-       InvokeRepeating("MoveObstaticle", startDelay, repeatRate);
+       // The method is looked up by name; renaming MoveObstacle breaks spawning.
+       InvokeRepeating("MoveObstacle", startDelay, repeatRate);
     }
 
     // Update is called once per frame
@@ -23,7 +23,7 @@ public class Obstacles : MonoBehaviour
   
     }
 
-     void MoveObstaticle()
+     void MoveObstacle()
     {
          if(playermovementsscript.GameOver == false)
          {
