@@ -6,13 +6,13 @@ public class Obstacles : MonoBehaviour
     private Vector3 SpawnPos = new Vector3(23f, 0f, 0);
     private float startDelay = 2f;
     private float repeatRate = 2f;
-    private PlayerMovements playermovementsscript;
+    private PlayerMovements playermovementscript;
 
     // Start is called before the first frame update
     void Start()
     {
       // Requires an object named "Player" with PlayerMovements.
-      playermovementsscript = GameObject.Find("Player").GetComponent<PlayerMovements>();
+      playermovementscript = GameObject.Find("Player").GetComponent<PlayerMovements>();
        // The method is looked up by name; renaming MoveObstacle breaks spawning.
        InvokeRepeating("MoveObstacle", startDelay, repeatRate);
     }
@@ -25,7 +25,7 @@ public class Obstacles : MonoBehaviour
 
      void MoveObstacle()
     {
-         if(playermovementsscript.GameOver == false)
+         if(playermovementscript.GameOver == false)
          {
         // Each copy starts at x = 23, one every 2 seconds after a 2 second delay.
         Instantiate(Obstacle, SpawnPos, Obstacle.transform.rotation);
