@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class StopMusic : MonoBehaviour
 {
-    AudioSource stopMusic;
+    AudioSource music;
     private PlayerMovements playermovementscript;
     // Start is called before the first frame update
     void Start()
     {
         // Needs an AudioSource on this object.
-        stopMusic = GetComponent<AudioSource>();
+        music = GetComponent<AudioSource>();
         playermovementscript = GameObject.Find("Player").GetComponent<PlayerMovements>();
     }
 
@@ -18,7 +18,7 @@ public class StopMusic : MonoBehaviour
         if (playermovementscript.GameOver == true)
         {
             // Mutes the music instead of stopping it, so playback continues silently.
-            stopMusic.mute = true;
+            music.mute = true;
 
         }
     }
