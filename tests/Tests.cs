@@ -18,7 +18,7 @@ public class Tests
     }
 
     // Space in every frame: the player jumps as soon as it lands, over every obstacle.
-    static void KeepJumping(float seconds) => Play(Enumerable.Repeat("jump", (int)(seconds / 0.02f)).ToArray());
+    static void KeepJumping(float seconds) => Play(Enumerable.Repeat("jump", (int)(seconds / Time.deltaTime)).ToArray());
 
     [Fact]
     public void SpaceJumpsFromTheGroundOnly()
@@ -93,7 +93,7 @@ public class Tests
         Assert.False(Player.GameOver);
         Assert.Empty(Copies("Obstacle"));
         Assert.Equal(gravity, Physics.gravity);
-        Assert.Equal(-9.81f * 2.01f, gravity.y, 3);
+        Assert.Equal(-9.81f * Player.GravityMov, gravity.y, 3);
     }
 
     [Fact]
